@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class CheckpointStuckTrigger : MonoBehaviour
+{
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		carbody carbody1 = (carbody) other.gameObject.GetComponent(typeof(carbody));
+		if (carbody1)
+		{
+			// With a checkpoint saved the car is flagged as stuck; otherwise a full reset is
+			// requested.
+			if (PlayerPrefs.GetFloat("checkpoint") == (float) 1)
+				PlayerPrefs.SetFloat("PlayerStuck", (float) 1);
+			else
+				PlayerPrefs.SetFloat("reset", (float) 1);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

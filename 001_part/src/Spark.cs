@@ -1,0 +1,43 @@
+using UnityEngine;
+
+ public class Spark : MonoBehaviour {
+public  ParticleEmitter smookk;
+public Car car;
+float temp;
+
+ void Start(){
+ audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");
+}
+
+void Update(){
+// Only the world z speed is stored, so sideways motion along x does not count toward the spark
+// threshold.
+temp = Mathf.Abs(car.rigidbody.velocity.z);
+}
+
+void OnTriggerEnter(Collider other){
+audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");
+// Play is called again below, which restarts the clip when the speed and blur conditions also
+// hold.
+audio.Play ();
+
+     if(temp > 1 && PlayerPrefs.GetInt("uni_camera_Blur") == 0){
+     audio.Play ();
+ParticleEmitter op = (ParticleEmitter)Instantiate(smookk,transform.position,transform.rotation) ;
+}
+}
+
+void OnTriggerStay(Collider other){
+
+     // A new emitter is spawned every physics step while the contact lasts.
+     if(temp > 1 && PlayerPrefs.GetInt("uni_camera_Blur") == 0){
+ParticleEmitter op = (ParticleEmitter)Instantiate(smookk,transform.position,transform.rotation) ;
+}
+
+
+}
+
+void OnTriggerExit(Collider other){
+
+}
+}
