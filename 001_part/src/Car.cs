@@ -241,7 +241,7 @@ if(PlayerPrefs.GetFloat("carcontrol")!=0)
 {carcontrol=true;motorSpeed=PlayerPrefs.GetFloat("carspeed");}else{carcontrol=false;}
 PlayerPrefs.SetFloat("uni_carspeed",motorSpeed);
 }
-void Addpower1(float force){
+public void Addpower1(float force){
 
 // Boost gain is divided by torque, so more torque gives less added speed.
 motorSpeed =motorSpeed+force/motorTorque;}

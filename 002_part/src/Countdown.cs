@@ -4,6 +4,19 @@ using UnityEngine;
 [Serializable]
 public partial class Countdown : MonoBehaviour
 {
+	public bool star;
+	public float a;
+	public float tim;
+	public float factor;
+	public bool number1;
+	public bool number2;
+	public bool number3;
+	public bool number4;
+	public Vector3 sc;
+	public Texture2D[] countdown;
+	public AudioClip sound123;
+	public AudioClip soundgo;
+	public AudioClip gogo;
 	/// <summary>
 	/// All four flags start true; the first step block clears the other three, so it must stay
 	/// first in FixedUpdate.

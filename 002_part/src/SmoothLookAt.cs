@@ -4,6 +4,9 @@ using UnityEngine;
 [Serializable]
 public partial class SmoothLookAt : MonoBehaviour
 {
+	public Transform target;
+	public float damping;
+	public bool smooth;
 	public SmoothLookAt()
 	{
 		this.damping = 6.0f;
