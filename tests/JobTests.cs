@@ -45,7 +45,7 @@ public class JobTests : Play {
 		Assert.InRange(car.transform.position.z, 20, 200);
 		Assert.InRange(car.transform.position.y, 1.5f, 2.1f);
 		Assert.False(car.follow.renderer.enabled);
-		while (car.rigidbody.velocity.z < 110) Do("run 1 Vertical=1");
+		RunUntil(() => car.rigidbody.velocity.z >= 110);
 		Do("run 1 Vertical=1");
 		Assert.True(car.follow.renderer.enabled);
 		Assert.Equal(0, car.transform.position.x);
@@ -116,7 +116,7 @@ public class JobTests : Play {
 		Do("run 210");
 		DriveTo(690);
 		int frames = 0;
-		while (car.transform.position.z < 710) { Do("run 1 Vertical=1"); if (car.carcontrol) frames++; }
+		RunUntil(() => { if (car.carcontrol) frames++; return car.transform.position.z >= 710; });
 		Assert.InRange(frames, 1, 5);
 		Assert.Equal(0, Pref("comp"));
 		DriveTo(2010);

@@ -20,14 +20,10 @@ public abstract class Play {
 	protected static float Pref(string key) => PlayerPrefs.GetFloat(key);
 	protected static string Material(GameObject o, string key) => o.renderer.material.values[key].ToString();
 
-	// One frame at a time until the car's root passes z.
-	protected static void DriveTo(float z, string input = "Vertical=1") {
-		for (int i = 0; i < 3000 && car.transform.position.z < z; i++) Do("run 1 " + input);
-		Assert.True(car.transform.position.z >= z, "the car did not reach z " + z);
+	// One frame at a time, holding the input, until done says so; a job that never gets there fails.
+	protected static void RunUntil(Func<bool> done, string input = "Vertical=1") {
+		for (int i = 0; i < 3000 && !done(); i++) Do("run 1 " + input);
+		Assert.True(done(), "not reached in 3000 frames");
 	}
-	// One frame at a time until the pref is set.
-	protected static void ReverseUntil(string pref) {
-		for (int i = 0; i < 1000 && Pref(pref) == 0; i++) Do("run 1 Vertical=-1");
-		Assert.Equal(1, Pref(pref));
-	}
+	protected static void DriveTo(float z) => RunUntil(() => car.transform.position.z >= z);
 }

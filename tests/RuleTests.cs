@@ -51,7 +51,7 @@ public class RuleTests : Play {
 	[Fact]
 	public void StuckCarGoesBackToTheCheckpointAfterAboutThreeSeconds() {
 		Do("set checkpoint 1", "run 210 Enter");
-		ReverseUntil("PlayerStuck");
+		RunUntil(() => Pref("PlayerStuck") == 1, "Vertical=-1");
 		Do("run 145");
 		Assert.Equal((1f, 0f), (Pref("PlayerStuck"), Pref("PlayerStuck_camera")));
 		Assert.True(car.transform.position.z < -30);
@@ -63,7 +63,7 @@ public class RuleTests : Play {
 	[Fact]
 	public void WithoutCheckpointTheLevelReloads() {
 		Do("run 210 Enter");
-		ReverseUntil("reset");
+		RunUntil(() => Pref("reset") == 1, "Vertical=-1");
 		Do("run 145");
 		Assert.Equal(1, Count("load level1"));
 		Do("run 10");
@@ -77,7 +77,7 @@ public class RuleTests : Play {
 	[Fact]
 	public void BoostStockIsClearedAt130WithoutBoosting() {
 		Do("set uni_PowerBoosters 50", "run 210 Enter");
-		while (car.motorSpeed < 129) Do("run 1 Vertical=1");
+		RunUntil(() => car.motorSpeed >= 129);
 		Assert.Equal(50, Pref("uni_PowerBoosters"));
 		Do("run 20 Vertical=1");
 		Assert.Equal(0, Pref("uni_PowerBoosters"));
