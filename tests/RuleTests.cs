@@ -23,7 +23,7 @@ public class RuleTests : Play {
 
 	[Fact]
 	public void BodiesFiveToSevenForceDecal140AndNoneFallsBackTo140() {
-		Do("set uni_Body 6", "set uni_flames 3", "set uni_numbers 4", "run 1");
+		Do("set uni_Body 6", "set uni_flames 3", "set uni_numbers 4", "set uni_carStrips 7", "set uni_carnationalflag 9", "run 1");
 		var body = Part("Body").gameObject;
 		Assert.Equal(new[] { "decal140", "decal140", "decal140", "decal140", "strip6" },
 			new[] { "_DecalTex", "_DecalTex1", "_DecalTex2", "_DecalTex3", "_DecalTex4" }.Select(k => Material(body, k)));
