@@ -13,7 +13,7 @@ namespace UnityEngine {
 public static class Engine {
 	// Set by the host part: builds the named level.
 	public static Action<string> builder;
-	public static int frame { get; private set; }
+	static int frame;
 	internal static bool loading;
 	internal static readonly List<GameObject> objects = new List<GameObject>();
 	internal static readonly List<Object> destroyQueue = new List<Object>();
@@ -21,7 +21,7 @@ public static class Engine {
 	static readonly List<(MonoBehaviour owner, IEnumerator routine, float resume)> coroutines = new List<(MonoBehaviour, IEnumerator, float)>();
 	static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
-	public static IEnumerable<GameObject> Scene => objects.Where(o => o.inScene).ToList();
+	internal static IEnumerable<GameObject> Scene => objects.Where(o => o.inScene).ToList();
 	static IEnumerable<MonoBehaviour> Behaviours => Scene.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
 
 	public static void Log(string line) => Console.WriteLine($"f{frame} {line}");

@@ -46,10 +46,9 @@ public class TrailRenderer : Renderer { }
 public class AudioSource : Component {
 	public AudioClip clip;
 	public float volume = 1, pitch = 1;
-	public bool isPlaying { get; private set; }
-	public void Play() { isPlaying = true; Engine.Log($"sound {clip} on {name} volume {volume:F2} pitch {pitch:F2}"); }
+	public void Play() => Engine.Log($"sound {clip} on {name} volume {volume:F2} pitch {pitch:F2}");
 	public void PlayOneShot(AudioClip oneShot) => Engine.Log($"sound {oneShot} on {name} volume {volume:F2} pitch {pitch:F2}");
-	public void Stop() { isPlaying = false; Engine.Log($"sound stopped on {name}"); }
+	public void Stop() => Engine.Log($"sound stopped on {name}");
 	public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) => Engine.Log($"sound {clip} at {position} volume {volume:F2}");
 }
 

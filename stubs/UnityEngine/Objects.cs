@@ -44,7 +44,7 @@ public class GameObject : Object {
 		Engine.objects.Add(this);
 	}
 
-	public bool inScene => this && !transform.root.gameObject.isPrefab;
+	internal bool inScene => this && !transform.root.gameObject.isPrefab;
 
 	public Component AddComponent(Type type) {
 		var component = (Component)Activator.CreateInstance(type);
