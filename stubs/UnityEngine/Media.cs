@@ -45,7 +45,10 @@ public class TrailRenderer : Renderer { }
 
 public class AudioSource : Component {
 	public AudioClip clip;
-	public float volume = 1, pitch = 1;
+	public float pitch = 1;
+	float level = 1;
+	// Kept within 0 to 1, as the engine keeps it.
+	public float volume { get => level; set => level = Mathf.Clamp(value, 0, 1); }
 	public void Play() => Engine.Log($"sound {clip} on {name} volume {volume:F2} pitch {pitch:F2}");
 	public void PlayOneShot(AudioClip oneShot) => Engine.Log($"sound {oneShot} on {name} volume {volume:F2} pitch {pitch:F2}");
 	public void Stop() => Engine.Log($"sound stopped on {name}");
