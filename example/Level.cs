@@ -87,8 +87,9 @@ public static class Level {
 		underwater.par = Make("snow", 0, 20, 400, null, typeof(Renderer)).AddComponent<snow>();
 		Box(Make("water_collider", 0, 0, 410), 20, 20, 10, true).gameObject.AddComponent<watercolliderdel>();
 		Box(Make("end_of_control", 0, 0, 700), 20, 20, 4, true).gameObject.AddComponent<EndofControl>().endofcontrol = true;
-		Box(Make("stuck_point", 0, 0, 1500), 20, 20, 10, true).gameObject.AddComponent<struck_point>();
-		Box(Make("finish", 0, 5.75f, 2000), 20, 6.5f, 2, false).gameObject.tag = "finish";
+		// A thin stuck zone on the road: a car lying on the ground meets it, one on its wheels passes over.
+		Box(Make("stuck_point", 0, 0.25f, 1500), 20, 0.5f, 10, true).gameObject.AddComponent<struck_point>();
+		Box(Make("finish", 0, 5, 2000), 20, 20, 4, false).gameObject.tag = "finish";
 
 		Make("scroll", 20, 0, 100, null, typeof(Renderer), typeof(ScrollUV));
 		Make("spinner", 20, 5, 150, null, typeof(Object_Animation));
@@ -109,7 +110,8 @@ public static class Level {
 		script.centerOfMass = new Vector3(0, -1.5f, 0);
 
 		var body = Make("Body", 0, 0.5f, 0, car.transform, typeof(carbody), typeof(FloatableWater), typeof(Renderer));
-		Box(body, 2, 1.5f, 6, false);
+		// Long enough that the front wheels' rays can't reach a wall the body rests against.
+		Box(body, 2, 1.5f, 8, false);
 		var paint = body.AddComponent<CustomeTexture>();
 		(paint.Customtexture, paint.Strips) = (Textures("decal", 141), Textures("strip", 8));
 		Make("glass", 0, 1, 0.5f, car.transform, typeof(Renderer), typeof(Custome_CarGlasscolor));

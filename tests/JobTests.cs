@@ -101,11 +101,15 @@ public class JobTests : Play {
 		Assert.InRange(car.rigidbody.velocity.magnitude, 0, 1);
 	}
 
+	// On its wheels the car passes over the stuck point; lying on the ground there, it is stuck.
 	[Fact]
 	public void StuckZones() {
 		Do("run 210 Enter");
-		DriveTo(1494);
-		Assert.Equal(1, Pref("PlayerStuck"));
+		DriveTo(1510);
+		Assert.Equal(0, Pref("PlayerStuck"));
+		(car.transform.position, car.transform.rotation) = (new Vector3(0, 3, 1500), Quaternion.Euler(180, 0, 0));
+		car.rigidbody.Sleep();
+		RunUntil(() => Pref("PlayerStuck") == 1, "");
 		Do("run 160");
 		Assert.Equal((0f, 1f), (Pref("PlayerStuck"), Pref("PlayerStuck_camera")));
 		Assert.Equal(200, car.transform.position.z, 0);
@@ -113,14 +117,16 @@ public class JobTests : Play {
 
 	[Fact]
 	public void FinishAndEndOfControl() {
-		Do("run 210");
+		Do("run 210 Enter");
 		DriveTo(690);
 		int frames = 0;
 		RunUntil(() => { if (car.carcontrol) frames++; return car.transform.position.z >= 710; });
 		Assert.InRange(frames, 1, 5);
 		Assert.Equal(0, Pref("comp"));
-		DriveTo(2010);
-		Assert.Equal(1, Pref("comp"));
+		RunUntil(() => Pref("comp") == 1);
+		Do("run 100 Vertical=1");
+		Assert.InRange(car.transform.position.z, 1990, 1998);
+		Assert.InRange(car.rigidbody.velocity.z, -1, 1);
 		Assert.Matches(@"f\d+ print \d", Output);
 	}
 
@@ -238,5 +244,20 @@ public class JobTests : Play {
 		var speede = Find("speede").transform;
 		Assert.Equal(0.2f, speede.GetComponent<speede>().audio.volume, 3);
 		Assert.Equal(0, Angle(speede, Find("Main Camera").transform), 1);
+	}
+
+	// A long boost tips the car over; it lies still on the ground until r sets it upright.
+	[Fact]
+	public void RightingTheCar() {
+		Do("set uni_PowerBoosters 1000", "run 205 Enter", "run 200 Vertical=1 Jump", "run 300");
+		var lying = car.transform.position;
+		Assert.InRange(Math.Abs(car.transform.rotation.w), 0, 0.95f);
+		Assert.InRange(lying.y, 0, 5);
+		Do("run 10");
+		Assert.Equal(lying.ToString(), car.transform.position.ToString());
+		Do("run 1 r");
+		Assert.Equal(1, Math.Abs(car.transform.rotation.w), 4);
+		Do("run 100 Vertical=1");
+		Assert.True(car.transform.position.z > lying.z + 30);
 	}
 }

@@ -93,4 +93,12 @@ public class RuleTests : Play {
 		Assert.Equal(spawned, Regex.Match(Output, @"spawn barel\S*").Value);
 		Assert.InRange(Count("spawn barel"), 0, 1);
 	}
+
+	[Fact]
+	public void RRightsTheCarOnlyWhileItTouchesSomething() {
+		Do("run 210", "run 30 Vertical=1");
+		Assert.InRange(car.transform.eulerAngles.x, 350, 359.5f);
+		Do("run 1 r");
+		Assert.InRange(car.transform.eulerAngles.x, 350, 359.5f);
+	}
 }

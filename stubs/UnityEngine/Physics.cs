@@ -1,6 +1,7 @@
 // Stand-in for Unity's API, written from what these scripts call: a plain physics step of its own.
 // Bodies take gravity and forces and move their transforms; colliders are boxes along the world
-// axes; there is no collision response, only the contacts that reach the scripts.
+// axes. A body's solid box is pushed out of a solid box that has no body, and the contacts reach
+// the scripts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,12 +67,20 @@ public class Rigidbody : Component {
 	}
 }
 
-// A box of the given size centred on its transform, along the world axes.
+// A box along the world axes, centred on its transform, that holds a box of the given size turned
+// as the transform is.
 public class Collider : Component {
 	public Vector3 size = Vector3.one;
 	public bool isTrigger;
-	Vector3 min => transform.position - size / 2;
-	Vector3 max => transform.position + size / 2;
+	Vector3 min => transform.position - extent;
+	Vector3 max => transform.position + extent;
+	Vector3 extent {
+		get {
+			var r = transform.rotation;
+			Vector3 x = r * new Vector3(size.x / 2, 0, 0), y = r * new Vector3(0, size.y / 2, 0), z = r * new Vector3(0, 0, size.z / 2);
+			return new Vector3(Math.Abs(x.x) + Math.Abs(y.x) + Math.Abs(z.x), Math.Abs(x.y) + Math.Abs(y.y) + Math.Abs(z.y), Math.Abs(x.z) + Math.Abs(y.z) + Math.Abs(z.z));
+		}
+	}
 
 	internal bool Overlaps(Collider other, out Vector3 point, out Vector3 normal) {
 		point = normal = Vector3.zero;
@@ -91,6 +100,21 @@ public class Collider : Component {
 		}
 		point = new Vector3(centre[0], centre[1], centre[2]);
 		return true;
+	}
+
+	// The shortest move along one world axis that takes this box out of the other.
+	internal Vector3 Exit(Collider other) {
+		var exit = Vector3.zero;
+		float least = float.MaxValue;
+		for (int i = 0; i < 3; i++)
+			foreach (var (distance, sign) in new[] { (other.max[i] - min[i], 1), (max[i] - other.min[i], -1) })
+				if (distance < least) {
+					least = distance;
+					var n = new float[3];
+					n[i] = sign * distance;
+					exit = new Vector3(n[0], n[1], n[2]);
+				}
+		return exit;
 	}
 
 	// A ray that starts inside the box meets it at distance 0.
@@ -162,10 +186,22 @@ public static class Physics {
 				if (!a.Overlaps(b, out var point, out var normal)) continue;
 				now.Add((a, b));
 				Tell(a, b, touching.Contains((a, b)) ? "Stay" : "Enter", point, normal);
+				if (a.isTrigger || b.isTrigger) continue;
+				if (!b.transform.root.rigidbody) PushOut(a, b);
+				else if (!a.transform.root.rigidbody) PushOut(b, a);
 			}
 		foreach (var (a, b) in touching.Where(p => !now.Contains(p) && p.Item1 && p.Item2).ToList())
 			Tell(a, b, "Exit", Vector3.zero, Vector3.zero);
 		touching = now;
+	}
+
+	// The body is moved out of the fixed box and comes to rest on it: it loses its velocity, into
+	// the box and along it, and its spin.
+	static void PushOut(Collider moving, Collider fixedBox) {
+		if (!moving.Overlaps(fixedBox, out _, out _)) return;
+		var body = moving.transform.root.rigidbody;
+		body.transform.position += moving.Exit(fixedBox);
+		body.velocity = body.angularVelocity = Vector3.zero;
 	}
 
 	static void Tell(Collider a, Collider b, string phase, Vector3 point, Vector3 normal) {
