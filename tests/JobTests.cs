@@ -86,6 +86,9 @@ public class JobTests : Play {
 		Do("set uni_Powerexposion 10", "run 10");
 		Assert.Equal(8.8f, Pref("uni_Powerexposion"), 3);
 		Assert.True(car.rigidbody.velocity.y > 1);
+		Assert.Equal(0, Part("nitro").localScale.y);
+		Do("run 1 Jump");
+		Assert.Equal(2, Count("sound nitro on nitro"));
 	}
 
 	[Fact]
@@ -93,12 +96,15 @@ public class JobTests : Play {
 		Do("run 210 Enter");
 		Assert.True(Find("barrier"));
 		DriveTo(215);
+		var camera = Find("Main Camera").transform;
+		Assert.Equal(-150, camera.position.z);
 		Assert.Equal((0f, 1.75f, 200f, 1f), (Pref("uni_check_x"), Pref("uni_check_y"), Pref("uni_check_z"), Pref("checkpoint")));
 		Assert.False(Find("barrier"));
 		Do("run 50 Vertical=1", "run 1 backspace");
 		Assert.Equal(200, car.transform.position.z, 0);
 		Assert.Equal(1.75f, car.transform.position.y, 1);
 		Assert.InRange(car.rigidbody.velocity.magnitude, 0, 1);
+		Assert.Equal(50, camera.position.z);
 	}
 
 	// On its wheels the car passes over the stuck point; lying on the ground there, it is stuck.
@@ -111,8 +117,9 @@ public class JobTests : Play {
 		car.rigidbody.Sleep();
 		RunUntil(() => Pref("PlayerStuck") == 1, "");
 		Do("run 160");
-		Assert.Equal((0f, 1f), (Pref("PlayerStuck"), Pref("PlayerStuck_camera")));
+		Assert.Equal((0f, 0f), (Pref("PlayerStuck"), Pref("PlayerStuck_camera")));
 		Assert.Equal(200, car.transform.position.z, 0);
+		Assert.Equal(50, Find("Main Camera").transform.position.z);
 	}
 
 	[Fact]
@@ -188,8 +195,8 @@ public class JobTests : Play {
 
 	[Fact]
 	public void Sounds() {
-		Do("set uni_mastervolume 1", "run 210", "run 10 Vertical=0.15");
-		Assert.Contains("sound engine_start on EngineStart volume 0.50", Output);
+		Do("set uni_mastervolume 0.9", "run 210", "run 10 Vertical=0.15");
+		Assert.Contains("sound engine_start on EngineStart volume 0.40", Output);
 		DriveTo(70);
 		Assert.Matches(@"f(\d+) spawn dust\(Clone\)[^\n]*\nf\1 sound tyre on TyreSound", Output);
 		Assert.Contains("spawn sparks(Clone)", Output);
@@ -198,14 +205,19 @@ public class JobTests : Play {
 		var engine = Part("EngineSound").GetComponent<EngineSound>();
 		Assert.Equal(Mathf.Clamp(1 + (car.motorSpeed + engine.audioup - 90) / 90, 0.5f, 2), engine.audio.pitch, 1);
 		Assert.True(engine.audio.pitch > 1);
-		Assert.Equal(0.7f, engine.audio.volume, 3);
+		Assert.Equal(0.9f, engine.audio.volume, 3);
 		Assert.True(Count("sound engine on EngineSound") >= 3);
+		Do("run 5");
+		Assert.InRange(engine.audio.volume, 0.51f, 0.89f);
+		Do("run 20");
+		Assert.Equal(0.5f, engine.audio.volume, 3);
 	}
 
 	[Fact]
 	public void Water() {
 		Do("run 210");
 		DriveTo(400);
+		Assert.Equal(1, Count("sound splash on water"));
 		Assert.Equal(1, Pref("uni_camera_Blur"));
 		Assert.False(Find("snow").renderer.enabled);
 		DriveTo(430);

@@ -56,7 +56,7 @@ public class RuleTests : Play {
 		Assert.Equal((1f, 0f), (Pref("PlayerStuck"), Pref("PlayerStuck_camera")));
 		Assert.True(car.transform.position.z < -30);
 		Do("run 10");
-		Assert.Equal((0f, 1f), (Pref("PlayerStuck"), Pref("PlayerStuck_camera")));
+		Assert.Equal((0f, 0f), (Pref("PlayerStuck"), Pref("PlayerStuck_camera")));
 		Assert.Equal(0, car.transform.position.z, 0);
 	}
 

@@ -68,18 +68,8 @@ void FixedUpdate(){
     state.speed = cameraspeed;
 	}
 	}
-	// These steps run every physics step, so the camera is always snapped to the checkpoint and
-	// the intro animation is stopped.
-	target = (Transform)temptarget;
-	PlayerPrefs.SetInt("displayinfo",1);
-	PlayerPrefs.SetInt("cameratocar",1);
-	changecameratarget = (int)tempcamera;
-	countdown.star=true;
-	ones = false;
-	animation.Stop();
-	transform.position = lastcheckpoint_collider;
-	// This guard only governs the if below, and that block never runs because ones was just set to
-	// false.
+	// Once the level's intro animation is over, or return is pressed, the camera is handed back
+	// once: ones then stays false.
 	if(!animation.IsPlaying(Application.loadedLevelName) || Input.GetKeyDown("return"))
 	if(ones){
 	target = (Transform)temptarget;
@@ -141,9 +131,6 @@ if (Input.GetKeyDown("c")&&!ckey){
 	{
     state.speed = 0.5f;
 	}}
-		// The component disables itself at the end of its first physics step, so this runs only
-		// once.
-		camers.enabled=false;
 }
 
 void LateUpdate()

@@ -12,8 +12,12 @@ public class Camera_Cutscene_Animation : MonoBehaviour {
 	/// Cutscene clip name is derived from the loaded scene, so each level needs a clip named after
 	/// it.
 	/// </summary>
-	string cutsceneanimtionname = Application.loadedLevelName+"_CutScene";
+	string cutsceneanimtionname;
 	float tim;
+
+void Start() {
+	cutsceneanimtionname = Application.loadedLevelName+"_CutScene";
+}
 
 void Update() {
 // While the cutscene runs, the camera follows this object and car control is held off through

@@ -41,15 +41,14 @@ audio.volume =  audio.volume - 0.0001f;
         audio.volume =  1;
      }
 
-    // These two clamps run after the input-based changes, so the final volume always ends between
-    // master minus 0.4 and master minus 0.3 or below master minus 0.5; with master 1 a volume of 1
-    // becomes 0.5, then is raised to 0.7.
-    if(audio.volume > PlayerPrefs.GetFloat("uni_mastervolume")-0.5f){
-    audio.volume = PlayerPrefs.GetFloat("uni_mastervolume")-0.5f;
+    // These two clamps run after the input-based changes: throttle plays at master volume, and
+    // without it the volume fades to master minus 0.4.
+    if(audio.volume > PlayerPrefs.GetFloat("uni_mastervolume")){
+    audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");
     }
 
     if(audio.volume < PlayerPrefs.GetFloat("uni_mastervolume")-0.4f){
-    audio.volume = PlayerPrefs.GetFloat("uni_mastervolume")-0.3f;
+    audio.volume = PlayerPrefs.GetFloat("uni_mastervolume")-0.4f;
     }
 
 if(half4 == true)
@@ -92,7 +91,7 @@ if (terrainexit1 == true)
 
 
 
-    if (!(transform.eulerAngles.x >= 270) && half3 == true)
+    if (!(transform.eulerAngles.x < 270) && half3 == true)
     {
         half4 = true;
         half2 = false;

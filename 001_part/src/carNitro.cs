@@ -73,15 +73,14 @@ else
 booster = true; 
 
 // Boosting needs at least 5 PowerBoosters and Jump or Fire1 held.
-if(PlayerPrefs.GetFloat("uni_PowerBoosters") >= 5)
-     if(Input.GetButton("Jump") || Input.GetButton("Fire1")){
+bool boosting = PlayerPrefs.GetFloat("uni_PowerBoosters") >= 5 && (Input.GetButton("Jump") || Input.GetButton("Fire1"));
 
-if(booster == true){
+if(booster == true && boosting){
 StartCoroutine(playsound());
  transform.localScale = new Vector3(transform.localScale.x, 1.5f, transform.localScale.z);
  }
 
- else if(PlayerPrefs.GetFloat("uni_Powerexposion") >= 1){
+ else if(boosting && PlayerPrefs.GetFloat("uni_Powerexposion") >= 1){
 StartCoroutine(playsound());
  transform.localScale = new Vector3(transform.localScale.x, 1.5f, transform.localScale.z);
    }
@@ -99,7 +98,6 @@ a =2.1f;
 
 
   
-     }
 }
 
 }

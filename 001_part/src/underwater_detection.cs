@@ -9,7 +9,7 @@ public class underwater_detection : MonoBehaviour
 	[NonSerialized]
 	private float b = 2f;
 	[NonSerialized]
-	private bool ones = true;
+	private bool ones = false;
 	[NonSerialized]
 	private bool oness = true;
 	[NonSerialized]
@@ -35,7 +35,8 @@ public class underwater_detection : MonoBehaviour
 			if (par)
 				par.display = false;
 		}
-		// Runs for any collider, once after each car exit clears ones.
+		// Runs for any collider, once each time ones is clear: before the first entry sound and after
+		// each car exit.
 		if (!ones)
 		{
 			Input.ResetInputAxes();
@@ -73,7 +74,7 @@ public class underwater_detection : MonoBehaviour
 
 	public virtual IEnumerator playsound()
 	{
-		// Plays only when a car exit has cleared ones.
+		// Plays only while ones is clear: from the start and after a car exit.
 		if (!ones)
 		{
 			ones = true;
