@@ -34,7 +34,6 @@ public bool shake = false;
 	bool fieldOfViewones=true;
 	public bool cameraplayanimation;
 	public bool camerabreakanimation;
-	CameraFollowing camers;
 /// <summary>
 /// The real target is stashed and cleared, and view 5 is used so none of the views 1 to 4 applies
 /// during the intro.
@@ -46,7 +45,6 @@ void Start() {
 	tempcamera = changecameratarget;
 	changecameratarget = 5;
 	countdown.star=true;
-	camers=(CameraFollowing)GetComponent(typeof(CameraFollowing));
 }
 void FixedUpdate(){
 		// The checkpoint is read from PlayerPrefs every step; z is pulled back by 150 so the
