@@ -93,9 +93,7 @@ public class Collider : Component {
 			centre[i] = (low + high) / 2;
 			if (high - low < least) {
 				least = high - low;
-				var n = new float[3];
-				n[i] = transform.position[i] >= other.transform.position[i] ? 1 : -1;
-				normal = new Vector3(n[0], n[1], n[2]);
+				normal = Axis(i, transform.position[i] >= other.transform.position[i] ? 1 : -1);
 			}
 		}
 		point = new Vector3(centre[0], centre[1], centre[2]);
@@ -110,12 +108,14 @@ public class Collider : Component {
 			foreach (var (distance, sign) in new[] { (other.max[i] - min[i], 1), (max[i] - other.min[i], -1) })
 				if (distance < least) {
 					least = distance;
-					var n = new float[3];
-					n[i] = sign * distance;
-					exit = new Vector3(n[0], n[1], n[2]);
+					exit = Axis(i, sign * distance);
 				}
 		return exit;
 	}
+
+	// A vector along world axis i.
+	static Vector3 Axis(int i, float value) =>
+		i == 0 ? new Vector3(value, 0, 0) : i == 1 ? new Vector3(0, value, 0) : new Vector3(0, 0, value);
 
 	// A ray that starts inside the box meets it at distance 0.
 	internal bool Cast(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal) {
@@ -131,9 +131,7 @@ public class Collider : Component {
 			if (t1 > t2) (t1, t2) = (t2, t1);
 			if (t1 > near) {
 				near = t1;
-				var n = new float[3];
-				n[i] = direction[i] > 0 ? -1 : 1;
-				normal = new Vector3(n[0], n[1], n[2]);
+				normal = Axis(i, direction[i] > 0 ? -1 : 1);
 			}
 			far = Math.Min(far, t2);
 		}
@@ -161,7 +159,7 @@ public class Collision {
 public static class Physics {
 	public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 	internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-	static IEnumerable<Collider> Colliders => Engine.Scene.SelectMany(o => o.GetComponents<Collider>()).ToList();
+	static IEnumerable<Collider> Colliders => Engine.Scene.SelectMany(o => o.GetComponents<Collider>());
 
 	// The nearest box that is not a trigger.
 	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
