@@ -6,7 +6,7 @@ public bool shake = false;
 	public Transform target;
 	public Transform target1;
 	public Countdown countdown;
-	object temptarget;
+	Transform savedtarget;
  public int changecameratarget = 1;
 	private Vector3 lastcheckpoint_collider;
 	public float distance = 10.0f;
@@ -30,7 +30,7 @@ public bool shake = false;
 	public float tim;
 	public float calculatetime;
 	bool ones=true;
-	object tempcamera;
+	int savedcameratarget;
 	bool fieldOfViewones=true;
 	public bool cameraplayanimation;
 	public bool camerabreakanimation;
@@ -39,10 +39,10 @@ public bool shake = false;
 /// during the intro.
 /// </summary>
 void Start() {
-	temptarget = target;
+	savedtarget = target;
 	target = null;
 	PlayerPrefs.SetInt("cameratocar",0);
-	tempcamera = changecameratarget;
+	savedcameratarget = changecameratarget;
 	changecameratarget = 5;
 	countdown.star=true;
 }
@@ -70,10 +70,10 @@ void FixedUpdate(){
 	// once: ones then stays false.
 	if(!animation.IsPlaying(Application.loadedLevelName) || Input.GetKeyDown("return"))
 	if(ones){
-	target = (Transform)temptarget;
+	target = savedtarget;
 	PlayerPrefs.SetInt("displayinfo",1);
 	PlayerPrefs.SetInt("cameratocar",1);
-	changecameratarget = (int)tempcamera;
+	changecameratarget = savedcameratarget;
 	countdown.star=true;
 	ones = false;
 	animation.Stop();

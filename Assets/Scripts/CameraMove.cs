@@ -4,7 +4,7 @@ public class CameraMove : MonoBehaviour {
 	public CameraFollowing cam;
 	public Car car;
 	public Countdown count;
-	object temp;
+	Transform originaltarget;
 	bool ones = true;
 	bool anim=true;
 	public float tim;
@@ -13,7 +13,7 @@ public class CameraMove : MonoBehaviour {
 /// Remembers the camera's original target so it can be restored once Enter skips the intro.
 /// </summary>
 void Start() {
-	temp = cam.target;
+	originaltarget = cam.target;
 }
 void Update() {
 if(anim){
@@ -29,7 +29,7 @@ if(anim){
 	car.carcontrol=false;
 	car.startgame=true;
 	PlayerPrefs.SetInt("Lockkey",1);
-	cam.target = (Transform)temp;
+	cam.target = originaltarget;
 }
 }
 }

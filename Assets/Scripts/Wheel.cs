@@ -42,7 +42,7 @@ using UnityEngine;
     private float usedForwardFriction;
     private float sideSlip;                
     public    float forwardSlip;
-    object rot;
+    Quaternion rot;
     public Car car;
 
     //internal (in-script) modifiable
@@ -193,7 +193,7 @@ waitcall2 = waitcall2 + 2f * Time.deltaTime ;
         if(waitcall1 > 0.3f)
          {
 waitcall1 = 0;
-Instantiate(smookk, hit.point, (Quaternion)rot);
+Instantiate(smookk, hit.point, rot);
           }
           
               if(waitcall2 > 0.19f)
@@ -203,7 +203,7 @@ waitcall2 = 0;
           // Slip marks spawn half a unit above the contact point.
           pos1.y += 0.5f;
             pos1.x += 0;
-Instantiate(slip, pos1, (Quaternion)rot);
+Instantiate(slip, pos1, rot);
           }
 }
 
@@ -214,7 +214,7 @@ waitcall3 = waitcall3 + 2f * Time.deltaTime ;
         if(waitcall3 > 0.3f)
          {
 waitcall3 = 0;
-Instantiate(sand, hit.point, (Quaternion)rot);
+Instantiate(sand, hit.point, rot);
           }
 
 }
