@@ -5,7 +5,6 @@ public GameObject car1;
 public GameObject car2;
 public GameObject car3;
 public GameObject car4;
-object playercar;
    
      void Start (){
     // Resets the time scale in case an earlier scene left it paused.
@@ -17,7 +16,7 @@ object playercar;
  void Awake () {
  
 // car1 is always spawned; car2 to car4 are never used here.
-playercar = (GameObject)Instantiate(car1, transform.position, transform.rotation); 
+Instantiate(car1, transform.position, transform.rotation); 
 // The spawn point is saved as the checkpoint position.
 PlayerPrefs.SetFloat("uni_check_x",transform.position.x);
 PlayerPrefs.SetFloat("uni_check_y",transform.position.y);

@@ -17,7 +17,7 @@ public class Car_engine_tyer_Sound : MonoBehaviour {
 /// </summary>
 void OnTriggerEnter(Collider other) {
 CollisionSoundEffect soundd = (CollisionSoundEffect)other.gameObject.GetComponent(typeof(CollisionSoundEffect));
-if(soundd){GameObject dust = (GameObject) Instantiate(smookk, transform.position, transform.rotation);
+if(soundd){Instantiate(smookk, transform.position, transform.rotation);
 }
 soundtimer = 3f;
 StartCoroutine(playsound());

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class CoinEmit : MonoBehaviour {
 public GameObject    barel;
-     object powerbooster;
   bool ones = true;
   
     public GameObject    barel_D1;
@@ -15,13 +14,13 @@ public bool start = true;
     // then.
     if(start){
      if(PlayerPrefs.GetInt("playercoin") == 1)
-           powerbooster = (GameObject)Instantiate(barel, transform.position, transform.rotation);
+           Instantiate(barel, transform.position, transform.rotation);
 
            if(PlayerPrefs.GetInt("playercoin") == 2)
-           powerbooster = (GameObject)Instantiate(barel_D1, transform.position, transform.rotation);
+           Instantiate(barel_D1, transform.position, transform.rotation);
 
            if(PlayerPrefs.GetInt("playercoin") == 3)
-           powerbooster = (GameObject)Instantiate(barel_D2, transform.position, transform.rotation);
+           Instantiate(barel_D2, transform.position, transform.rotation);
               start = false;
 }
     }

@@ -23,7 +23,7 @@ audio.Play ();
 
      if(temp > 1 && PlayerPrefs.GetInt("uni_camera_Blur") == 0){
      audio.Play ();
-ParticleEmitter op = (ParticleEmitter)Instantiate(smookk,transform.position,transform.rotation) ;
+Instantiate(smookk,transform.position,transform.rotation) ;
 }
 }
 
@@ -31,7 +31,7 @@ void OnTriggerStay(Collider other){
 
      // A new emitter is spawned every physics step while the contact lasts.
      if(temp > 1 && PlayerPrefs.GetInt("uni_camera_Blur") == 0){
-ParticleEmitter op = (ParticleEmitter)Instantiate(smookk,transform.position,transform.rotation) ;
+Instantiate(smookk,transform.position,transform.rotation) ;
 }
 
 
