@@ -98,10 +98,10 @@ PlayerPrefs.SetFloat("carcontrol",0);
 		wheelFR = transform.Find("FrontWheel/wheelFR");
 		wheelBL = transform.Find("Backwheel/wheelBL");
 		wheelBR = transform.Find("Backwheel/wheelBR");
-		scriptWheelFL =  (Wheel)wheelFL.GetComponent (typeof(Wheel));
-		scriptWheelFR =  (Wheel)wheelFR.GetComponent (typeof(Wheel));
-		scriptWheelBL =  (Wheel)wheelBL.GetComponent (typeof(Wheel));
-		scriptWheelBR =  (Wheel)wheelBR.GetComponent (typeof(Wheel));
+		scriptWheelFL =  wheelFL.GetComponent<Wheel>();
+		scriptWheelFR =  wheelFR.GetComponent<Wheel>();
+		scriptWheelBL =  wheelBL.GetComponent<Wheel>();
+		scriptWheelBR =  wheelBR.GetComponent<Wheel>();
 		scriptWheelFL.car = this;
 		scriptWheelFR.car = this;
 		scriptWheelBL.car = this;
@@ -117,11 +117,11 @@ PlayerPrefs.SetFloat("CarMotorspeed",rigidbody.velocity.z);
 if(PlayerPrefs.GetFloat("Startgame")!=0){carcontrol=false;}
 // The joint locks or frees x motion, which decides whether the car can leave its lane.
 if(lockx){
-ConfigurableJoint rb = (ConfigurableJoint)GetComponent(typeof(ConfigurableJoint));
+ConfigurableJoint rb = GetComponent<ConfigurableJoint>();
 rb.xMotion = ConfigurableJointMotion.Locked;
 }
 if(lockx==false){
-ConfigurableJoint rb1 = (ConfigurableJoint)GetComponent(typeof(ConfigurableJoint));
+ConfigurableJoint rb1 = GetComponent<ConfigurableJoint>();
 rb1.xMotion = ConfigurableJointMotion.Free;
 }
 audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");
@@ -256,7 +256,7 @@ audioup = 20;
 carair=1;
 }
 void OnTriggerEnter(Collider other) {
-EndofControl coolp = (EndofControl)other.gameObject.GetComponent(typeof(EndofControl)); 
+EndofControl coolp = other.gameObject.GetComponent<EndofControl>(); 
 if(coolp){
 carcontrol = coolp.endofcontrol;
 startcounter = false;}

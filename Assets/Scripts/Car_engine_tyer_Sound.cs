@@ -16,7 +16,7 @@ public class Car_engine_tyer_Sound : MonoBehaviour {
 /// Touching a CollisionSoundEffect spawns dust; soundtimer reset to 3 lets the sound play at once.
 /// </summary>
 void OnTriggerEnter(Collider other) {
-CollisionSoundEffect soundd = (CollisionSoundEffect)other.gameObject.GetComponent(typeof(CollisionSoundEffect));
+CollisionSoundEffect soundd = other.gameObject.GetComponent<CollisionSoundEffect>();
 if(soundd){Instantiate(smookk, transform.position, transform.rotation);
 }
 soundtimer = 3f;

@@ -10,7 +10,7 @@ public class CheckpointReset : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		carbody carbody1 = (carbody) other.gameObject.GetComponent(typeof(carbody));
+		carbody carbody1 = other.gameObject.GetComponent<carbody>();
 		if (carbody1)
 		{
 			PlayerPrefs.SetFloat("uni_check_x", transform.position.x);

@@ -6,7 +6,7 @@ public class CheckpointStuckTrigger : MonoBehaviour
 {
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		carbody carbody1 = (carbody) other.gameObject.GetComponent(typeof(carbody));
+		carbody carbody1 = other.gameObject.GetComponent<carbody>();
 		if (carbody1)
 		{
 			// With a checkpoint saved the car is flagged as stuck; otherwise a full reset is

@@ -18,7 +18,7 @@ public class createobject : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		carbody carbody1 = (carbody) other.gameObject.GetComponent(typeof(carbody));
+		carbody carbody1 = other.gameObject.GetComponent<carbody>();
 		if (carbody1 && ones)
 		{
 			for (j = 0; j < loadobject?.Length; j++)

@@ -6,14 +6,14 @@ public class struck_point : MonoBehaviour
 {
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		carbody carbody1 = (carbody) other.gameObject.GetComponent(typeof(carbody));
-		Wheel wheel1 = (Wheel) other.gameObject.GetComponent(typeof(Wheel));
-		Car car1 = (Car) other.gameObject.GetComponent(typeof(Car));
-		DestoryMe destoryMe1 = (DestoryMe) other.gameObject.GetComponent(typeof(DestoryMe));
-		DestoryMeWheel1 destoryMeWheel11 = (DestoryMeWheel1) other.gameObject.GetComponent(typeof(DestoryMeWheel1));
-		DestoryMeWheel2 destoryMeWheel21 = (DestoryMeWheel2) other.gameObject.GetComponent(typeof(DestoryMeWheel2));
-		DestoryMeWheel3 destoryMeWheel31 = (DestoryMeWheel3) other.gameObject.GetComponent(typeof(DestoryMeWheel3));
-		Car_engine_tyer_Sound car_engine_tyer_Sound1 = (Car_engine_tyer_Sound) other.gameObject.GetComponent(typeof(Car_engine_tyer_Sound));
+		carbody carbody1 = other.gameObject.GetComponent<carbody>();
+		Wheel wheel1 = other.gameObject.GetComponent<Wheel>();
+		Car car1 = other.gameObject.GetComponent<Car>();
+		DestoryMe destoryMe1 = other.gameObject.GetComponent<DestoryMe>();
+		DestoryMeWheel1 destoryMeWheel11 = other.gameObject.GetComponent<DestoryMeWheel1>();
+		DestoryMeWheel2 destoryMeWheel21 = other.gameObject.GetComponent<DestoryMeWheel2>();
+		DestoryMeWheel3 destoryMeWheel31 = other.gameObject.GetComponent<DestoryMeWheel3>();
+		Car_engine_tyer_Sound car_engine_tyer_Sound1 = other.gameObject.GetComponent<Car_engine_tyer_Sound>();
 		// Any car body, wheel, car, engine-sound or DestoryMe part entering the zone flags the
 		// player as stuck.
 		if (carbody1 || wheel1 || car1 || destoryMe1 || destoryMeWheel11 || destoryMeWheel21 || destoryMeWheel31 || car_engine_tyer_Sound1)

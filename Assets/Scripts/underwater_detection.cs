@@ -26,7 +26,7 @@ public class underwater_detection : MonoBehaviour
 
 	public virtual void OnTriggerStay(Collider other)
 	{
-		carbody carbody1 = (carbody) other.gameObject.GetComponent(typeof(carbody));
+		carbody carbody1 = other.gameObject.GetComponent<carbody>();
 		if (carbody1)
 		{
 			PlayerPrefs.SetInt("uni_camera_Blur", 1);
@@ -46,7 +46,7 @@ public class underwater_detection : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		carbody carbody1 = (carbody) other.gameObject.GetComponent(typeof(carbody));
+		carbody carbody1 = other.gameObject.GetComponent<carbody>();
 		// oness is never reset, so entry blur and sound start only on the first entry.
 		if (carbody1 && oness)
 		{
@@ -62,7 +62,7 @@ public class underwater_detection : MonoBehaviour
 	{
 		// Stops audio when any collider leaves, car or not.
 		audio.Stop();
-		carbody carbody1 = (carbody) other.gameObject.GetComponent(typeof(carbody));
+		carbody carbody1 = other.gameObject.GetComponent<carbody>();
 		if (carbody1)
 		{
 			ones = false;
