@@ -206,7 +206,7 @@ if (frontWheelDrive || rearWheelDrive) {
 			// Acceleration falls linearly to zero at maxMotorSpeed.
 			motorAccel = Mathf.Lerp(maxAcceleration, 0, Mathf.Abs(motorSpeed) / maxMotorSpeed);
 			// calc speed
-			motorSpeed += motorInput * motorAccel / motorMass * Time.fixedDeltaTime;;
+			motorSpeed += motorInput * motorAccel / motorMass * Time.fixedDeltaTime;
 if(PlayerPrefs.GetInt("Lockkey")!=0){
 // Boosting needs stock of 1 or more, a boost button and throttle; stock drains 20 per second.
 if(PlayerPrefs.GetFloat("uni_PowerBoosters")>=1){if(Input.GetButton("Jump") || Input.GetButton("Fire1")){if(Input.GetAxis("Vertical")!=0 ){

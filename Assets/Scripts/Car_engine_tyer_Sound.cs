@@ -9,7 +9,7 @@ public class Car_engine_tyer_Sound : MonoBehaviour {
 	public GameObject smookk;
 	void Start () {
 	timer = 0;
-	audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");;
+	audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");
 }
 
 /// <summary>

@@ -19,7 +19,7 @@ public class CheckpointReset : MonoBehaviour
 			// leaves the saved z unchanged.
 			if (!(PlayerPrefs.GetFloat("uni_check_z") >= transform.position.z))
 				PlayerPrefs.SetFloat("uni_check_z", transform.position.z);
-			PlayerPrefs.SetFloat("checkpoint", (float) 1);
+			PlayerPrefs.SetFloat("checkpoint", 1);
 			int i;
 			for (i = 0; i < deleteobject?.Length; i++)
 			{

@@ -11,10 +11,10 @@ public class CheckpointStuckTrigger : MonoBehaviour
 		{
 			// With a checkpoint saved the car is flagged as stuck; otherwise a full reset is
 			// requested.
-			if (PlayerPrefs.GetFloat("checkpoint") == (float) 1)
-				PlayerPrefs.SetFloat("PlayerStuck", (float) 1);
+			if (PlayerPrefs.GetFloat("checkpoint") == 1)
+				PlayerPrefs.SetFloat("PlayerStuck", 1);
 			else
-				PlayerPrefs.SetFloat("reset", (float) 1);
+				PlayerPrefs.SetFloat("reset", 1);
 		}
 	}
 

@@ -37,7 +37,7 @@ public partial class Countdown : MonoBehaviour
 		// Car control stays off until the GO step sets this to 1.
 		PlayerPrefs.SetInt ("startcarcontrol", 0);
 		// Index 4 is shown before counting starts; the steps use indices 0 to 3.
-		this.renderer.material.SetTexture ("_MainTex", (Texture) this.countdown[4]);
+		this.renderer.material.SetTexture ("_MainTex", this.countdown[4]);
 	}
 	public virtual void FixedUpdate()
 	{
@@ -57,7 +57,7 @@ public partial class Countdown : MonoBehaviour
 				this.number2 = true;
 				this.number3 = false;
 				this.number4 = false;
-				this.renderer.material.SetTexture("_MainTex", (Texture) this.countdown[0]);
+				this.renderer.material.SetTexture("_MainTex", this.countdown[0]);
 			}
 			if (this.a > this.tim)
 			{
@@ -70,7 +70,7 @@ public partial class Countdown : MonoBehaviour
 					this.number2 = false;
 					this.number3 = true;
 					this.number4 = false;
-					this.renderer.material.SetTexture("_MainTex", (Texture) this.countdown[1]);
+					this.renderer.material.SetTexture("_MainTex", this.countdown[1]);
 				}
 				float newX = this.transform.localScale.x - Time.deltaTime;
 				Vector3 scaleX = this.transform.localScale;
@@ -96,7 +96,7 @@ public partial class Countdown : MonoBehaviour
 					this.number2 = false;
 					this.number3 = false;
 					this.number4 = true;
-					this.renderer.material.SetTexture("_MainTex", (Texture) this.countdown[2]);
+					this.renderer.material.SetTexture("_MainTex", this.countdown[2]);
 				}
 				float newX = this.transform.localScale.x - Time.deltaTime;
 				Vector3 scaleX = this.transform.localScale;
@@ -119,13 +119,13 @@ public partial class Countdown : MonoBehaviour
 				this.a = 0.0f;
 				this.number4 = false;
 				PlayerPrefs.SetInt ("startcarcontrol", 1);
-				this.renderer.material.SetTexture("_MainTex", (Texture) this.countdown[3]);
+				this.renderer.material.SetTexture("_MainTex", this.countdown[3]);
 				PlayerPrefs.SetInt ("displayinfo", 1);
 			}
 			// The object is removed once GO has shown for one more step.
 			if (this.a > this.tim)
 			{
-				UnityEngine.Object.Destroy(this.gameObject);
+				Destroy(this.gameObject);
 			}
 		}
 	}

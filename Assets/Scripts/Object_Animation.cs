@@ -7,7 +7,7 @@ public class Object_Animation : MonoBehaviour
 	public virtual void Update()
 	{
 		// Spins around Y at 45 degrees per second, one full turn every 8 s.
-		transform.Rotate((float) 0, 45 * Time.deltaTime, (float) 0);
+		transform.Rotate(0, 45 * Time.deltaTime, 0);
 	}
 
 	public virtual void Main()

@@ -39,13 +39,13 @@ public class ShowFps : MonoBehaviour
 			// The display is created lazily, at the end of the first one-second interval.
 			if (!gui)
 			{
-				gameObject = new GameObject("FPS Display", new Type[] {typeof(GUIText)});
+				gameObject = new GameObject("FPS Display", typeof(GUIText));
 				// Hidden and not saved with the scene; OnDisable removes it with DestroyImmediate,
 				// which also works in edit mode.
 				gameObject.hideFlags = HideFlags.HideAndDontSave;
-				gameObject.transform.position = new Vector3((float) 0, (float) 0, (float) 0);
+				gameObject.transform.position = Vector3.zero;
 				gui = gameObject.guiText;
-				gui.pixelOffset = new Vector2((float) 5, (float) 55);
+				gui.pixelOffset = new Vector2(5, 55);
 			}
 			// Frames over elapsed real time, e.g. 120 frames in 2 s gives 60 FPS and 16.7 ms.
 			val = (float) (frames / (num - lastInterval));

@@ -39,7 +39,7 @@ public class speede : MonoBehaviour
 		if (doller30)
 		{
 			// tex needs at least five entries; indices 2 to 4 are the pop-ups.
-			GUI.Label(new Rect((float) 529, (float) 147, (float) 200, (float) 200), tex[2]);
+			GUI.Label(new Rect(529, 147, 200, 200), tex[2]);
 			// Each OnGUI call adds 2 × deltaTime; once the sum passes 10 the pop-up hides and its
 			// timer resets.
 			doller30a = doller30a + 2f * Time.deltaTime;
@@ -51,7 +51,7 @@ public class speede : MonoBehaviour
 		}
 		if (doller75)
 		{
-			GUI.Label(new Rect((float) 529, (float) 147, (float) 200, (float) 200), tex[3]);
+			GUI.Label(new Rect(529, 147, 200, 200), tex[3]);
 			doller75a = doller75a + 2f * Time.deltaTime;
 		}
 		if (doller75a > 10f)
@@ -61,7 +61,7 @@ public class speede : MonoBehaviour
 		}
 		if (doller100)
 		{
-			GUI.Label(new Rect((float) 529, (float) 147, (float) 200, (float) 200), tex[4]);
+			GUI.Label(new Rect(529, 147, 200, 200), tex[4]);
 			doller100a = doller100a + 2f * Time.deltaTime;
 		}
 		if (doller100a > 10f)
@@ -79,7 +79,7 @@ public class speede : MonoBehaviour
 			ones = true;
 			audio.Play();
 			b = 0;
-			yield return new WaitForSeconds((float) 1);
+			yield return new WaitForSeconds(1);
 		}
 		b = b + 2 * Time.deltaTime;
 	}

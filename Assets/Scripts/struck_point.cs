@@ -18,11 +18,11 @@ public class struck_point : MonoBehaviour
 		// player as stuck.
 		if (carbody1 || wheel1 || car1 || destoryMe1 || destoryMeWheel11 || destoryMeWheel21 || destoryMeWheel31 || car_engine_tyer_Sound1)
 		{
-			PlayerPrefs.SetFloat("PlayerStuck", (float) 1);
+			PlayerPrefs.SetFloat("PlayerStuck", 1);
 			// GetKeyDown is true only in the frame the key goes down, so the flag clears only when
 			// that frame is the entry frame.
 			if (Input.GetKeyDown("backspace"))
-				PlayerPrefs.SetFloat("PlayerStuck", (float) 0);
+				PlayerPrefs.SetFloat("PlayerStuck", 0);
 		}
 	}
 

@@ -80,7 +80,7 @@ public class underwater_detection : MonoBehaviour
 			ones = true;
 			audio.PlayOneShot(win);
 			b = 0;
-			yield return new WaitForSeconds((float) 1);
+			yield return new WaitForSeconds(1);
 		}
 		b = b + 2 * Time.deltaTime;
 	}
