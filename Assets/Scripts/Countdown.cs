@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class Countdown : MonoBehaviour
+public class Countdown : MonoBehaviour
 {
 	public bool star;
 	public float a;
@@ -72,18 +72,7 @@ public partial class Countdown : MonoBehaviour
 					this.number4 = false;
 					this.renderer.material.SetTexture("_MainTex", this.countdown[1]);
 				}
-				float newX = this.transform.localScale.x - Time.deltaTime;
-				Vector3 scaleX = this.transform.localScale;
-				scaleX.x = newX;
-				this.transform.localScale = scaleX;
-				float newY = this.transform.localScale.y - Time.deltaTime;
-				Vector3 scaleY = this.transform.localScale;
-				scaleY.y = newY;
-				this.transform.localScale = scaleY;
-				float newZ = this.transform.localScale.z - Time.deltaTime;
-				Vector3 scaleZ = this.transform.localScale;
-				scaleZ.z = newZ;
-				this.transform.localScale = scaleZ;
+				this.transform.localScale -= Vector3.one * Time.deltaTime;
 			}
 			if (this.a > this.tim)
 			{
@@ -98,18 +87,7 @@ public partial class Countdown : MonoBehaviour
 					this.number4 = true;
 					this.renderer.material.SetTexture("_MainTex", this.countdown[2]);
 				}
-				float newX = this.transform.localScale.x - Time.deltaTime;
-				Vector3 scaleX = this.transform.localScale;
-				scaleX.x = newX;
-				this.transform.localScale = scaleX;
-				float newY = this.transform.localScale.y - Time.deltaTime;
-				Vector3 scaleY = this.transform.localScale;
-				scaleY.y = newY;
-				this.transform.localScale = scaleY;
-				float newZ = this.transform.localScale.z - Time.deltaTime;
-				Vector3 scaleZ = this.transform.localScale;
-				scaleZ.z = newZ;
-				this.transform.localScale = scaleZ;
+				this.transform.localScale -= Vector3.one * Time.deltaTime;
 			}
 			if (this.a > this.tim & this.number4)
 			{
@@ -137,18 +115,7 @@ public partial class Countdown : MonoBehaviour
 	{
 		if (this.transform.localScale.x > 0.5f)
 		{
-			float newX = this.transform.localScale.x - Time.deltaTime;
-			Vector3 scaleX = this.transform.localScale;
-			scaleX.x = newX;
-			this.transform.localScale = scaleX;
-			float newY = this.transform.localScale.y - Time.deltaTime;
-			Vector3 scaleY = this.transform.localScale;
-			scaleY.y = newY;
-			this.transform.localScale = scaleY;
-			float newZ = this.transform.localScale.z - Time.deltaTime;
-			Vector3 scaleZ = this.transform.localScale;
-			scaleZ.z = newZ;
-			this.transform.localScale = scaleZ;
+			this.transform.localScale -= Vector3.one * Time.deltaTime;
 		}
 	}
 }

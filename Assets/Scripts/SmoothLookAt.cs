@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class SmoothLookAt : MonoBehaviour
+public class SmoothLookAt : MonoBehaviour
 {
 	public Transform target;
 	public float damping;
