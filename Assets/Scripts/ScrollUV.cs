@@ -9,12 +9,8 @@ public class ScrollUV : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num;
-		float num2;
 		// Offset comes from total time, not summed per frame: speed 0.5 at 10 s gives 5.
-		num = Time.time * scrollSpeed_X;
-		num2 = Time.time * scrollSpeed_Y;
-		renderer.material.mainTextureOffset = new Vector2(num, num2);
+		renderer.material.mainTextureOffset = new Vector2(Time.time * scrollSpeed_X, Time.time * scrollSpeed_Y);
 	}
 
 	public virtual void Main()

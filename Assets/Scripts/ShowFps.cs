@@ -29,32 +29,27 @@ public class ShowFps : MonoBehaviour
 	public virtual void Update()
 	{
 		frames++;
-		GameObject gameObject;
-		float num;
-		float val;
-		string text;
-		num = Time.realtimeSinceStartup;
-		if (num > lastInterval + updateInterval)
+		float now = Time.realtimeSinceStartup;
+		if (now > lastInterval + updateInterval)
 		{
 			// The display is created lazily, at the end of the first one-second interval.
 			if (!gui)
 			{
-				gameObject = new GameObject("FPS Display", typeof(GUIText));
+				GameObject display = new GameObject("FPS Display", typeof(GUIText));
 				// Hidden and not saved with the scene; OnDisable removes it with DestroyImmediate,
 				// which also works in edit mode.
-				gameObject.hideFlags = HideFlags.HideAndDontSave;
-				gameObject.transform.position = Vector3.zero;
-				gui = gameObject.guiText;
+				display.hideFlags = HideFlags.HideAndDontSave;
+				display.transform.position = Vector3.zero;
+				gui = display.guiText;
 				gui.pixelOffset = new Vector2(5, 55);
 			}
 			// Frames over elapsed real time, e.g. 120 frames in 2 s gives 60 FPS and 16.7 ms.
-			val = (float) (frames / (num - lastInterval));
-			// The floor keeps the division defined when val is 0.
-			float ms = 1000f / Mathf.Max(val, 1E-05f);
-			text = ms.ToString("f1") + "ms " + val.ToString("f2") + "FPS";
-			gui.text = text;
+			float fps = (float) (frames / (now - lastInterval));
+			// The floor keeps the division defined when fps is 0.
+			float ms = 1000f / Mathf.Max(fps, 1E-05f);
+			gui.text = ms.ToString("f1") + "ms " + fps.ToString("f2") + "FPS";
 			frames = 0;
-			lastInterval = num;
+			lastInterval = now;
 		}
 	}
 
