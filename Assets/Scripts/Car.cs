@@ -117,12 +117,12 @@ PlayerPrefs.SetFloat("CarMotorspeed",rigidbody.velocity.z);
 if(PlayerPrefs.GetFloat("Startgame")!=0){carcontrol=false;}
 // The joint locks or frees x motion, which decides whether the car can leave its lane.
 if(lockx){
-ConfigurableJoint rb = GetComponent<ConfigurableJoint>();
-rb.xMotion = ConfigurableJointMotion.Locked;
+ConfigurableJoint joint = GetComponent<ConfigurableJoint>();
+joint.xMotion = ConfigurableJointMotion.Locked;
 }
 if(lockx==false){
-ConfigurableJoint rb1 = GetComponent<ConfigurableJoint>();
-rb1.xMotion = ConfigurableJointMotion.Free;
+ConfigurableJoint joint = GetComponent<ConfigurableJoint>();
+joint.xMotion = ConfigurableJointMotion.Free;
 }
 audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");
 
@@ -212,9 +212,9 @@ if(PlayerPrefs.GetInt("Lockkey")!=0){
 if(PlayerPrefs.GetFloat("uni_PowerBoosters")>=1){if(Input.GetButton("Jump") || Input.GetButton("Fire1")){if(Input.GetAxis("Vertical")!=0 ){
 Addpower1(30f);
 rigidbody.AddExplosionForce(50.0f, rigidbody.transform.position, 150f, 100);
-float expus = PlayerPrefs.GetFloat("uni_PowerBoosters");
-expus-=20f*Time.deltaTime;
-PlayerPrefs.SetFloat("uni_PowerBoosters",expus);
+float boosters = PlayerPrefs.GetFloat("uni_PowerBoosters");
+boosters-=20f*Time.deltaTime;
+PlayerPrefs.SetFloat("uni_PowerBoosters",boosters);
 }
 }}
 
@@ -256,9 +256,9 @@ audioup = 20;
 carair=1;
 }
 void OnTriggerEnter(Collider other) {
-EndofControl coolp = other.gameObject.GetComponent<EndofControl>(); 
-if(coolp){
-carcontrol = coolp.endofcontrol;
+EndofControl endZone = other.gameObject.GetComponent<EndofControl>(); 
+if(endZone){
+carcontrol = endZone.endofcontrol;
 startcounter = false;}
 }
 void OnCollisionStay(Collision coll){

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 public class Car_engine_start : MonoBehaviour {
 public Car car;
-bool temp1=true;
+bool soundblocked=true;
 bool ones = true;
 float soundtimer = 3f;
 
@@ -10,11 +10,11 @@ void OnTriggerStay(Collider other) {
 // Engine sound starts only while throttle is between 0.1 and 0.2.
 if(car.motorInput >= 0.1f && car.motorInput <= 0.2f)
 {
-temp1 = false;
+soundblocked = false;
 StartCoroutine(playsound());
 }
 else
-{soundtimer=3.1f;temp1 = true;}
+{soundtimer=3.1f;soundblocked = true;}
 }
 /// <summary>
 /// Plays at most once per 3 ticks of soundtimer; volume is master volume minus 0.5.
@@ -22,9 +22,9 @@ else
 public IEnumerator playsound()
 {
 audio.volume = PlayerPrefs.GetFloat("uni_mastervolume")-0.5f;
-if(temp1==false)
+if(soundblocked==false)
 {
-if(soundtimer>=3f){temp1 = true;
+if(soundtimer>=3f){soundblocked = true;
 audio.Play();
 soundtimer=0;
 yield return new WaitForSeconds(1);

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Car_engine_tyer_Sound : MonoBehaviour {
 	public Car car;
-	bool temp1;
+	bool soundblocked;
 	float timer;
 	float soundtimer = 3f;
 	public GameObject smookk;
@@ -16,8 +16,8 @@ public class Car_engine_tyer_Sound : MonoBehaviour {
 /// Touching a CollisionSoundEffect spawns dust; soundtimer reset to 3 lets the sound play at once.
 /// </summary>
 void OnTriggerEnter(Collider other) {
-CollisionSoundEffect soundd = other.gameObject.GetComponent<CollisionSoundEffect>();
-if(soundd){Instantiate(smookk, transform.position, transform.rotation);
+CollisionSoundEffect soundEffect = other.gameObject.GetComponent<CollisionSoundEffect>();
+if(soundEffect){Instantiate(smookk, transform.position, transform.rotation);
 }
 soundtimer = 3f;
 StartCoroutine(playsound());
@@ -25,12 +25,12 @@ StartCoroutine(playsound());
 void OnTriggerStay(Collider other) { 
 	timer += 2*Time.deltaTime;}
 /// <summary>
-/// temp1 is cleared only after contact lasting more than 0.05 of timer, so brief touches do not
+/// soundblocked clears only after contact lasting more than 0.05 of timer, so brief touches do not
 /// re-arm the sound.
 /// </summary>
 void OnTriggerExit(Collider other) {
 	if(timer > 0.05f){
-		temp1 = false;timer = 0;
+		soundblocked = false;timer = 0;
 	}
 }
 /// <summary>
@@ -38,9 +38,9 @@ void OnTriggerExit(Collider other) {
 /// </summary>
 public IEnumerator playsound()
 {
-if(temp1==false)
+if(soundblocked==false)
 {
-if(soundtimer>=3f){temp1 = true;
+if(soundtimer>=3f){soundblocked = true;
 audio.Play();
 soundtimer=0;
 yield return new WaitForSeconds(1);

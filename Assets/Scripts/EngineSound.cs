@@ -22,10 +22,10 @@ terrain = true;
 }
 
   void FixedUpdate (){
-        float motorSpeed = 90f;
+        float baseSpeed = 90f;
         // Pitch is 1 at motorSpeed 90 and scales linearly, clamped to 0.5 to 2; for example 135
         // plus audioup 0 gives 1.5.
-        float pitch = Mathf.Clamp(1f + (car.motorSpeed+ audioup - motorSpeed) / motorSpeed, 0.5f, 2f);
+        float pitch = Mathf.Clamp(1f + (car.motorSpeed+ audioup - baseSpeed) / baseSpeed, 0.5f, 2f);
         audio.pitch = pitch;
 
 if(Input.GetAxis("Vertical") == 0 && audio.volume >= 0.5f){

@@ -3,7 +3,7 @@ using UnityEngine;
  public class Spark : MonoBehaviour {
 public  ParticleEmitter smookk;
 public Car car;
-float temp;
+float speed;
 
  void Start(){
  audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");
@@ -12,7 +12,7 @@ float temp;
 void Update(){
 // Only the world z speed is stored, so sideways motion along x does not count toward the spark
 // threshold.
-temp = Mathf.Abs(car.rigidbody.velocity.z);
+speed = Mathf.Abs(car.rigidbody.velocity.z);
 }
 
 void OnTriggerEnter(Collider other){
@@ -21,7 +21,7 @@ audio.volume = PlayerPrefs.GetFloat("uni_mastervolume");
 // hold.
 audio.Play ();
 
-     if(temp > 1 && PlayerPrefs.GetInt("uni_camera_Blur") == 0){
+     if(speed > 1 && PlayerPrefs.GetInt("uni_camera_Blur") == 0){
      audio.Play ();
 Instantiate(smookk,transform.position,transform.rotation) ;
 }
@@ -30,7 +30,7 @@ Instantiate(smookk,transform.position,transform.rotation) ;
 void OnTriggerStay(Collider other){
 
      // A new emitter is spawned every physics step while the contact lasts.
-     if(temp > 1 && PlayerPrefs.GetInt("uni_camera_Blur") == 0){
+     if(speed > 1 && PlayerPrefs.GetInt("uni_camera_Blur") == 0){
 Instantiate(smookk,transform.position,transform.rotation) ;
 }
 
