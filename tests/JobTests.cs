@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// One test for each job in shared/JOBS.md, in its order. The countdown lets the car go at frame 204.
+// One test for each job the scripts offer. The countdown lets the car go at frame 204.
 public class JobTests : Play {
 	[Fact]
 	public void Spawn() {
